@@ -1,0 +1,8 @@
+/// <summary>
+/// Component that takes in named data through PutData.
+/// </summary>
+public interface ComponentPuppet
+{
+    string GetDataName();
+    void PutData(object data);
+}

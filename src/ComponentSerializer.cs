@@ -1,0 +1,9 @@
+/// <summary>
+/// Component that gives out named data and reports whether it has any.
+/// </summary>
+public interface ComponentSerializer
+{
+    bool HasData();
+    string GetDataName();
+    object GetData();
+}
