@@ -18,8 +18,6 @@ public class ChooseGameMode : MonoBehaviour
 
 	void OnGUI ()
 	{
-		bool wasEnabled = GUI.enabled;
-
 		// Input is blocked while the badge window is open so clicks there do not also pick a table.
 		GUI.enabled = !MenuNavigation.bDrawAchievementWindow;
 
@@ -30,9 +28,10 @@ public class ChooseGameMode : MonoBehaviour
 
 		foreach (var level in ProductInfo.current.levels)
 		{
-			if (GUILayout.Toggle(LevelInfo.current == level, level.name, levelButtonStyle) && LevelInfo.current != level)
+			// The toggles act as a radio group, as the robot page's do.
+			if (GUILayout.Toggle(LevelInfo.current == level, level.name, levelButtonStyle))
 			{
-				ChooseLevel(level);
+				LevelInfo.current = level;
 			}
 		}
 
@@ -45,25 +44,6 @@ public class ChooseGameMode : MonoBehaviour
 		}
 
 		GUI.EndGroup();
-
-		GUI.enabled = wasEnabled;
 	}
 
-	/// <summary>
-	/// Makes the level current and moves the start point onto it: the new level's start point of
-	/// the same name, or its first one if it has none of that name.
-	/// </summary>
-	static void ChooseLevel(LevelInfo level)
-	{
-		var previous = LevelInfo.currentStartingPoint;
-
-		LevelInfo.current = level;
-
-		StartPointInfo startpoint = previous != null ? level.startpoints.Lookup(previous.name) : null;
-		if (startpoint == null && level.startpoints.Count > 0)
-		{
-			startpoint = level.startpoints[0];
-		}
-		LevelInfo.currentStartingPoint = startpoint;
-	}
 }

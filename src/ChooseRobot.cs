@@ -18,8 +18,6 @@ public class ChooseRobot : MonoBehaviour
 
 	void OnGUI ()
 	{
-		bool wasEnabled = GUI.enabled;
-
 		// Input is blocked while the badge window is open so clicks there do not also pick a robot.
 		GUI.enabled = !MenuNavigation.bDrawAchievementWindow;
 
@@ -45,7 +43,5 @@ public class ChooseRobot : MonoBehaviour
 		GUI.Label(labelRect, "Click on a robot above to choose it. CURRENT ROBOT: " + chosen, descriptionTextStyle);
 
 		GUI.EndGroup();
-
-		GUI.enabled = wasEnabled;
 	}
 }

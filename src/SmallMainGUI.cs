@@ -23,8 +23,9 @@ public class SmallMainGUI : MonoBehaviour {
 	public float offSetY = 0;
 		
 	void Start() {
-		// TrueForAll is true for an empty list, so no parking lots also means practice mode.
-		if (VirtualWorldGlobalVars.ParkingLots.TrueForAll(x => !x))
+		// TrueForAll is true for an empty list, so no parking lots also means practice mode; the
+		// practice table keeps the menu's lots, so its name counts too.
+		if (VirtualWorldGlobalVars.ParkingLots.TrueForAll(x => !x) || LevelInfo.current.name == "PRACTICE")
 			practiceMode= true;
 		challengemanager = GetComponent<ChallengeManager>();
 	}
