@@ -45,5 +45,4 @@ public class ChooseGameMode : MonoBehaviour
 
 		GUI.EndGroup();
 	}
-
 }

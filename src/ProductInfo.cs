@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
-using UnityEngine;
 
 /// <summary>
 /// The product's data (version, levels, robots), read once from the embedded "product.xml".

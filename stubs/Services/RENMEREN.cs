@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
-using UnityEngine;
 
 /// <summary>
 /// A session signed in to the download service; callbacks are answered at once.
