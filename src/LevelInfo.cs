@@ -19,55 +19,13 @@ public class LevelInfo : NamedEntity
 
 	public SceneInfo scene = new SceneInfo();
 
-	private static LevelInfo _current;
-	private static bool currentChosen;
+	/// <summary>
+	/// The chosen level; the first level of the product until one is chosen.
+	/// </summary>
+	public static LevelInfo current = ProductInfo.current.levels[0];
 
 	/// <summary>
-	/// The chosen level; until one is set it is the first level of the product. A level set to null
-	/// stays null.
+	/// The chosen start point; the first level's first start point until one is chosen.
 	/// </summary>
-	public static LevelInfo current
-	{
-		get
-		{
-			if (!currentChosen)
-			{
-				var levels = ProductInfo.current.levels;
-				_current = levels.Count > 0 ? levels[0] : null;
-				currentChosen = true;
-			}
-			return _current;
-		}
-		set
-		{
-			_current = value;
-			currentChosen = true;
-		}
-	}
-
-	private static StartPointInfo _currentStartingPoint;
-	private static bool startingPointChosen;
-
-	/// <summary>
-	/// The chosen start point; until one is set it is the first start point of the level current
-	/// when it is first read.
-	/// </summary>
-	public static StartPointInfo currentStartingPoint
-	{
-		get
-		{
-			if (!startingPointChosen)
-			{
-				var level = current;
-				_currentStartingPoint = level != null && level.startpoints.Count > 0 ? level.startpoints[0] : null;
-				startingPointChosen = true;
-			}
-			return _currentStartingPoint;
-		}
-		set
-		{
-			_currentStartingPoint = value;
-			startingPointChosen = true;
-		}
-	}
+	public static StartPointInfo currentStartingPoint = current.startpoints[0];
 }

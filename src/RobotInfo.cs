@@ -33,29 +33,10 @@ public class RobotInfo : NamedEntity
 		get { return ProductInfo.current.robots; }
 	}
 
-	private static RobotInfo _current;
-	private static bool currentChosen;
-
 	/// <summary>
-	/// The chosen robot; until one is set it is the first robot of the product.
+	/// The chosen robot; the first robot of the product until one is chosen.
 	/// </summary>
-	public static RobotInfo current
-	{
-		get
-		{
-			if (!currentChosen)
-			{
-				_current = List.Count > 0 ? List[0] : null;
-				currentChosen = true;
-			}
-			return _current;
-		}
-		set
-		{
-			_current = value;
-			currentChosen = true;
-		}
-	}
+	public static RobotInfo current = List[0];
 
 	static readonly string[] wheelNames = { "Wheel FL", "Wheel FR", "Wheel RL", "Wheel RR" };
 
