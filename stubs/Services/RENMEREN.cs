@@ -28,8 +28,8 @@ public class RENMEREN : Session
 		[XmlAttribute("version")]
 		public string versionText
 		{
-			get { return version == null ? null : version.ToString(); }
-			set { version = string.IsNullOrEmpty(value) ? null : new Version(value); }
+			get { return version.ToString(); }
+			set { version = new Version(value); }
 		}
 	}
 
