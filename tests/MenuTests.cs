@@ -321,9 +321,9 @@ public class MenuTests
 			{ RedirectStandardInput = true, RedirectStandardOutput = true };
 		using (var proc = Process.Start(info))
 		{
-			// The table loads at once (its toolkit draws from the second frame): the toolkit's tape from the robot to sp2's screen point (2.2 m, 0.3 m
+			// The table loads at once: the toolkit's tape from the robot to sp2's screen point (2.2 m, 0.3 m
 			// at 300 px/m) is zero long. Back in the menu, the switches' robot, table and start point show.
-			proc.StandardInput.Write("click 4\nshow\nwait 0.02\nclick ON\nmouse 660 90\nshow\nclick ttMenu\nclick END GAME\nclick RETURN TO MENU\nshow\nquit\n");
+			proc.StandardInput.Write("click 4\nshow\nclick ON\nmouse 660 90\nshow\nclick ttMenu\nclick END GAME\nclick RETURN TO MENU\nshow\nquit\n");
 			proc.StandardInput.Close();
 			string output = proc.StandardOutput.ReadToEnd();
 			Assert.True(proc.WaitForExit(60000));

@@ -42,7 +42,7 @@ static class Table
 	public static Player Go(Player p, string level)
 	{
 		p.Run("click " + level);
-		Do(p, "click " + Num(p, "style=startButton"), "wait 0.1");
+		p.Run("click " + Num(p, "style=startButton"));
 		return p;
 	}
 
@@ -79,7 +79,7 @@ public class TableTests
 		Table.Go(Table.Menu(p), "COMPETITION");
 		Assert.Equal(new[] { 1, 3, 4 }, VirtualWorldGlobalVars.finalLots);
 		Assert.Equal(new[] { false, true, false, true, true }, lots.Select(n => GameObject.Find(n) != null));
-		Assert.Contains("Label \"29:59\" style=ClockText", Table.Lines(p));
+		Assert.Contains("Label \"30:00\" style=ClockText", Table.Lines(p));
 		p.Run("wait 60");
 		Assert.Contains("Label \"28:59\" style=ClockText", Table.Lines(p));
 
@@ -110,7 +110,7 @@ public class TableTests
 
 	[Theory]
 	[InlineData("PRACTICE", "0:00", false)]
-	[InlineData("CITY", "29:59", true)]
+	[InlineData("CITY", "30:00", true)]
 	public void ModeSetsTheClockTriggersAndDriving(string level, string clock, bool timed)
 	{
 		var p = Table.Start(level);
@@ -125,7 +125,7 @@ public class TableTests
 	{
 		var p = Table.Start("COMPETITION");
 		Table.Do(p, "exit Home Base", "enter Home Base", "click START A NEW RUN", "wait 0.1");
-		Table.Do(p, "exit Home Base", "enter Home Base", "click END GAME", "wait 0.1");
+		Table.Do(p, "exit Home Base", "enter Home Base", "click END GAME");
 		var show = Table.Lines(p);
 		Assert.Contains("Label \"Login to submit.\" style=ScoreWindowText", show);
 		Assert.DoesNotContain(Table.NewRun, show);

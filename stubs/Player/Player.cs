@@ -48,7 +48,7 @@ namespace RobotCityPlayer
 				int n;
 				bool found = int.TryParse(arg, out n) ? Host.Click(n) : Host.Click(arg);
 				if (!found) output.AppendLine("no control to click: " + arg);
-				else Frames(2);
+				else Frames(3);
 				break;
 			case "wait":
 				Frames(Math.Max(1, (int)Math.Round(Number(arg) / Host.step)));
