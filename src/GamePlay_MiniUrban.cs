@@ -191,9 +191,8 @@ public class GamePlay_MiniUrban : MonoBehaviour
         else if (gameHasEnded)                   { currentTime = 0; }
         else { currentTime = -1; }
 
-        // In practice currentTime is -1, which meets this test, so gameHasEnded becomes true on
-        // the first frame.
-        if (currentTime <= 0f && !gameHasEnded)
+        // Only a limited game ends when its clock runs out; practice's -1 never does.
+        if (isLimitedRunNumber && currentTime <= 0f && !gameHasEnded)
         {
             gameHasEnded = true;
         }

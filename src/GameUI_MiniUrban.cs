@@ -364,11 +364,11 @@ public class GameUI_MiniUrban : MonoBehaviour
         }
 
         GUILayout.Space(10);
-        if (GUILayout.Button("START A NEW GAME", scoreWinButtonStyle))
+        if (this.showEndButtons && GUILayout.Button("START A NEW GAME", scoreWinButtonStyle))
         {
             Messenger.Instance.BroadCastMessageX("GamePlay", new MessagePacket(MessengerEventType.StartNewGame, null));
         }
-        if (GUILayout.Button("RETURN TO MENU", scoreWinButtonStyle))
+        if (this.showEndButtons && GUILayout.Button("RETURN TO MENU", scoreWinButtonStyle))
         {
             _GP.ExitToMenu();
             // Resets the run state so the next entry begins at run 0; gameTime is left as it is.

@@ -76,6 +76,8 @@ public class HomeBase : MonoBehaviour {
 			}
 		} else if (c.CompareTag ("Wheel") && hasLeftBase) {
 			wheelCount--;
+			// A wheel leaving again disarms the return check until all are back.
+			stopChecking = false;
 		}
 	
 

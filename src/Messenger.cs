@@ -95,9 +95,9 @@ public class Messenger : MonoBehaviour {
 	/// <param name="listener"></param>
 	public void UnSubscribe(string GroupName, Action<MessagePacket> listener) {
 		if (_Events.ContainsKey (GroupName)) {
-			// A group whose last listener is removed stays in the dictionary with a null delegate,
-			// and broadcasting to it then throws.
+			// A group whose last listener is removed is dropped, so broadcasting to it only logs.
 			_Events[GroupName] -= listener;
+			if (_Events[GroupName] == null) _Events.Remove(GroupName);
 		}
 	}
 

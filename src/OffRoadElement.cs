@@ -7,6 +7,7 @@ public class OffRoadElement : MonoBehaviour {
 
 	private OffRoad or;
 	private bool enterToggle;
+	private int wheelCount;
 
 	void Awake()
 	{
@@ -15,9 +16,9 @@ public class OffRoadElement : MonoBehaviour {
 
 	void OnTriggerEnter(Collider c)
 	{
-		// enterToggle keeps one piece counting once, so a second wheel entering this piece is not
-		// counted and its exit does not decrement.
-		if(c.CompareTag("Wheel") && !enterToggle)
+		// enterToggle keeps one piece counting once in OffRoad, from its first wheel in until its
+		// last wheel out.
+		if(c.CompareTag("Wheel") && ++wheelCount == 1)
 			{
 			enterToggle = true;
 			or.HasEntered();
@@ -27,7 +28,7 @@ public class OffRoadElement : MonoBehaviour {
 	void OnTriggerExit(Collider c)
 	{
 
-		if(c.CompareTag("Wheel") && enterToggle)
+		if(c.CompareTag("Wheel") && enterToggle && --wheelCount == 0)
 			{
 			enterToggle = false;
 			or.HasExited();

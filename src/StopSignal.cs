@@ -10,7 +10,7 @@ public class StopSignal : MonoBehaviour {
 
 	/// <summary>
 	/// The once flag makes a wheel enter and exit pair act one time, so a second wheel does nothing
-	/// until the first has left or a reset arrives.
+	/// until the first has left or a reset arrives; a wrong way zone counts every wheel.
 	/// </summary>
 	private bool once;
 
@@ -28,7 +28,7 @@ public class StopSignal : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider c){
-		if (c.CompareTag("Wheel") && !once) {
+		if (c.CompareTag("Wheel") && (!once || state == TriggerState.wrongWay)) {
 			once = true;
 			if (state == TriggerState.approach) {
 				Debug.Log ("IS APPROACHING SETTING INTERSECTION VARIABLES");
@@ -59,7 +59,7 @@ public class StopSignal : MonoBehaviour {
 	}
 
 	void OnTriggerExit(Collider c){
-		if (c.CompareTag("Wheel") && once) {
+		if (c.CompareTag("Wheel") && (once || state == TriggerState.wrongWay)) {
 			once = false;
 			if (state == TriggerState.approach) {
 				intersect.RobotStopCheck (false);

@@ -118,6 +118,9 @@ public class TableTests
 		Assert.Equal(timed, GameObject.Find("Triggers") != null);
 		Assert.Equal(timed, GameObject.Find("Themed Assets") != null);
 		Assert.Equal(!timed, Object.FindObjectOfType<InputController>().enabled);
+		// Pause ends the first run, which in practice too leaves the game going.
+		Table.Do(p, "click ttPlay", "click ttPause");
+		Assert.Contains(Table.NewRun, Table.Lines(p));
 	}
 
 	[Fact]
@@ -191,9 +194,10 @@ public class TableTests
 		var p = Table.Start("COMPETITION");
 		p.Run("exit Home Base");
 		Assert.Equal(10, Table.Score(p));
-		Table.Do(p, "speed 0.5", "enter Home Base");
+		// Driving over the base and out again, then stopping outside, scores nothing.
+		Table.Do(p, "speed 0.5", "enter Home Base", "exit Home Base", "speed 0");
 		Assert.Equal(10, Table.Score(p));
-		p.Run("speed 0");
+		p.Run("enter Home Base");
 		Assert.Equal(25, Table.Score(p));
 		Assert.Contains(Table.NewRun, Table.Lines(p));
 	}
@@ -206,6 +210,9 @@ public class TableTests
 		var p = Table.Start("COMPETITION");
 		Table.Do(p, "speed 1", "enter Stop Approach", "speed " + speed, "enter Intersection");
 		Assert.Equal(score, Table.Score(p));
+		// The approach marks the left turn wrong way: two wheels in it cost 10.
+		p.Run("enter Stop Left");
+		Assert.Equal(score - 10, Table.Score(p));
 	}
 
 	[Fact]
@@ -254,9 +261,12 @@ public class TableTests
 	public void OffRoadCostsFiveOncePerEntry()
 	{
 		var p = Table.Start("COMPETITION");
-		Table.Do(p, "enter Off Road 1 1", "enter Off Road 1 2", "enter Off Road 2 1");
+		Table.Do(p, "enter Off Road 1 2", "enter Off Road 2 1");
 		Assert.Equal(-5, Table.Score(p));
-		Table.Do(p, "exit Off Road 1 1", "exit Off Road 2 1", "enter Off Road 2 1");
+		// The second wheel is still off road while the first leaves and comes back.
+		Table.Do(p, "exit Off Road 2 1", "exit Off Road 1 1", "enter Off Road 1 1");
+		Assert.Equal(-5, Table.Score(p));
+		Table.Do(p, "exit Off Road 1 2", "enter Off Road 2 1");
 		Assert.Equal(-10, Table.Score(p));
 	}
 
@@ -274,6 +284,9 @@ public class TableTests
 		m.BroadCastMessageX("Nobody", new MessagePacket(MessengerEventType.AwardPoint, 3));
 		m.UnSubscribe(unnamed);
 		m.BroadCastMessageX(new MessagePacket(MessengerEventType.AwardPoint, 4));
+		// A group left with no listener takes a broadcast as an unknown one.
+		m.UnSubscribe("Test", named);
+		m.BroadCastMessageX("Test", new MessagePacket(MessengerEventType.AwardPoint, 5));
 		Assert.Equal(new object[] { "named 1", 2 }, got);
 	}
 
