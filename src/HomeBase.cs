@@ -70,7 +70,7 @@ public class HomeBase : MonoBehaviour {
 			wheelCount--;
 			// Left Base
 			if (wheelCount == 0) {
-				Messenger.Instance.BroadCastMessageX ("GamePlay", new MessagePacket (MessengerEventType.AwardPoint, (object)leftBaseScore));
+				Messenger.Instance.BroadCastMessageX ("GamePlay", new MessagePacket (MessengerEventType.AwardPoint, leftBaseScore));
 				hasLeftBase = true;
 				wrongWay.SetActive (false);
 			}
@@ -92,8 +92,8 @@ public class HomeBase : MonoBehaviour {
 				stopChecking = false;
 				// The return points and the end of the run are sent together, and hasStopped keeps
 				// this from happening twice.
-				Messenger.Instance.BroadCastMessageX ("GamePlay", new MessagePacket (MessengerEventType.AwardPoint, (object)returnedBaseScore));
-				Messenger.Instance.BroadCastMessageX ("GamePlay", new MessagePacket (MessengerEventType.UserEndedRun, (object)null));
+				Messenger.Instance.BroadCastMessageX ("GamePlay", new MessagePacket (MessengerEventType.AwardPoint, returnedBaseScore));
+				Messenger.Instance.BroadCastMessageX ("GamePlay", new MessagePacket (MessengerEventType.UserEndedRun, null));
 			}
 		}
 	}

@@ -79,7 +79,7 @@ public class Intersection : MonoBehaviour {
 		if (c.CompareTag ("Wheel") && stopChecking && !hasStopped) {
 			stopChecking = false;
 			Debug.Log ("YOUR ROBOT FAILED TO STOP IN THE INTERSECTION");
-			Messenger.Instance.BroadCastMessageX ("GamePlay", new MessagePacket (MessengerEventType.UserFailedRun, (object)yieldPenelty));
+			Messenger.Instance.BroadCastMessageX ("GamePlay", new MessagePacket (MessengerEventType.UserFailedRun, yieldPenelty));
 		}
 	}
 

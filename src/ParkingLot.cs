@@ -101,7 +101,7 @@ public class ParkingLot : MonoBehaviour {
 	private void ParkingLotFound(){
 		hasVisited = true;
 		Debug.Log ("Awarding points for finding parking Lot: " + transform.parent.name);
-		Messenger.Instance.BroadCastMessageX ("GamePlay", new MessagePacket (MessengerEventType.AwardPoint, (object)scoreAmountParkingVisit));
+		Messenger.Instance.BroadCastMessageX ("GamePlay", new MessagePacket (MessengerEventType.AwardPoint, scoreAmountParkingVisit));
 	}
 
 	// METHOD CALLED BY PARKINGZONE
@@ -118,7 +118,7 @@ public class ParkingLot : MonoBehaviour {
 
 		// Parking sends a reset to every intersection subscriber, clearing their wrong way marks
 		// and once flags.
-		Messenger.Instance.BroadCastMessageX ("Intersection", new MessagePacket (MessengerEventType.ResetIntersections, (object)null));
+		Messenger.Instance.BroadCastMessageX ("Intersection", new MessagePacket (MessengerEventType.ResetIntersections, null));
 	}
 
 	public void StopPhysicsCheck(){
@@ -183,7 +183,7 @@ public class ParkingLot : MonoBehaviour {
 	//Called After three seconds counted while not moving
 	private void ParkingZoneComplete(){
 		Debug.Log("Awarding Point from Parking in a Zone");
-		Messenger.Instance.BroadCastMessageX ("GamePlay", new MessagePacket (MessengerEventType.AwardPoint, (object)scoreAmountParking));
+		Messenger.Instance.BroadCastMessageX ("GamePlay", new MessagePacket (MessengerEventType.AwardPoint, scoreAmountParking));
 		//Remove Parking Zone Trigger
 		_PZ.ForEach (x => x.enabled = false);
 	}

@@ -49,7 +49,7 @@ public class StopSignal : MonoBehaviour {
 				// The wrong way penalty is paid when the count reaches two.
 				if (wheelCount == 2) {
 					Debug.Log ("Incorrect turn");
-					Messenger.Instance.BroadCastMessageX ("GamePlay", new MessagePacket (MessengerEventType.UserFailedRun, (object)wrongWayPenelty));
+					Messenger.Instance.BroadCastMessageX ("GamePlay", new MessagePacket (MessengerEventType.UserFailedRun, wrongWayPenelty));
 				}
 			} else {
 				Debug.Log ("RIGHT WAY");

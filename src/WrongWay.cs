@@ -18,7 +18,7 @@ public class WrongWay : MonoBehaviour {
 			if (wheelCount == 2 && !once) {
 				once = true;
 				Debug.Log ("FAIL WRONG WAY");
-				Messenger.Instance.BroadCastMessageX ("GamePlay", new MessagePacket (MessengerEventType.UserFailedRun, (object)(-5)));
+				Messenger.Instance.BroadCastMessageX ("GamePlay", new MessagePacket (MessengerEventType.UserFailedRun, -5));
 			}
 		}
 	}
