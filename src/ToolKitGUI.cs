@@ -28,7 +28,7 @@ public class ToolKitGUI : MonoBehaviour {
 	/// </summary>
 	public bool MouseOver(){
 		Vector2 mPos;
-		mPos = (Vector2)Input.mousePosition;
+		mPos = Input.mousePosition;
 		mPos.y = Screen.height - Input.mousePosition.y;
 		return ToolKitWindowRect.Contains( mPos );
 	}
