@@ -11,7 +11,7 @@ public class Intersection : MonoBehaviour {
 	private List<StopSignal> stopZones = new List<StopSignal>();
 	private StopSignal.TriggerState stateChange;
 
-	private int yieldPenelty = -10;
+	private int stopPenelty = -10;
 
 	private ChallengeManager cm;
 	private Transform thisRobot;
@@ -79,7 +79,7 @@ public class Intersection : MonoBehaviour {
 		if (c.CompareTag ("Wheel") && stopChecking && !hasStopped) {
 			stopChecking = false;
 			Debug.Log ("YOUR ROBOT FAILED TO STOP IN THE INTERSECTION");
-			Messenger.Instance.BroadCastMessageX ("GamePlay", new MessagePacket (MessengerEventType.UserFailedRun, yieldPenelty));
+			Messenger.Instance.BroadCastMessageX ("GamePlay", new MessagePacket (MessengerEventType.UserFailedRun, stopPenelty));
 		}
 	}
 
